@@ -31,7 +31,8 @@ namespace Example
             if (args.Contains("--configure"))
             {
                 var pane = addin.CreateConfigControl();
-                if (Stored() != null) pane.LoadConfig(Stored());
+                var stored = Stored();
+                if (stored != null) pane.LoadConfig(stored);
                 var form = new Form { Text = addin.AddinDescription, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
                 var save = new Button { Text = "Save" };
                 save.Click += (sender, e) =>

@@ -35,19 +35,21 @@ namespace Addin.SmartBusy.Tests
             host.Availability = new AvailabilityPair { Availability = availability };
         }
 
-        private static AddinHost HostAt(Availability availability)
+        // The addin loaded with OnCallCfg while the host is OnCall, once it has forwarded the line.
+        private static SmartBusyAddin LoadOnCall(AddinHost host)
         {
-            var host = new AddinHost();
-            Set(host, availability);
-            return host;
+            Set(host, Availability.OnCall);
+            var addin = new SmartBusyAddin(host);
+            addin.Load(OnCallCfg);
+            Assert.True(WaitFor(() => host.CallForwarding == "2001"));
+            return addin;
         }
 
         [Fact]
         public void LoadWhileOnCallForwardsUntilAvailable()
         {
-            var host = HostAt(Availability.OnCall);
-            new SmartBusyAddin(host).Load(OnCallCfg);
-            Assert.True(WaitFor(() => host.CallForwarding == "2001"));
+            var host = new AddinHost();
+            LoadOnCall(host);
             Set(host, Availability.Available);
             Assert.True(WaitFor(() => host.CallForwarding == null));
         }
@@ -55,10 +57,8 @@ namespace Addin.SmartBusy.Tests
         [Fact]
         public void LoadWithBothOptionsOffTurnsForwardingOffAndStopsListening()
         {
-            var host = HostAt(Availability.OnCall);
-            var addin = new SmartBusyAddin(host);
-            addin.Load(OnCallCfg);
-            Assert.True(WaitFor(() => host.CallForwarding == "2001"));
+            var host = new AddinHost();
+            var addin = LoadOnCall(host);
             addin.Load(OffCfg);
             Assert.True(WaitFor(() => host.CallForwarding == null));
             Set(host, Availability.Available);
@@ -69,10 +69,8 @@ namespace Addin.SmartBusy.Tests
         [Fact]
         public void UnloadStopsListening()
         {
-            var host = HostAt(Availability.OnCall);
-            var addin = new SmartBusyAddin(host);
-            addin.Load(OnCallCfg);
-            Assert.True(WaitFor(() => host.CallForwarding == "2001"));
+            var host = new AddinHost();
+            var addin = LoadOnCall(host);
             addin.Unload();
             Set(host, Availability.Available);
             Assert.False(WaitFor(() => host.CallForwarding == null, 300));
