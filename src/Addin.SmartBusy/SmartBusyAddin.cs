@@ -51,6 +51,7 @@ namespace Addin.SmartBusy
             if (_smartBusyLogic.IsEnabled && _smartBusyLogic.IsValid)
             {
                 Analyst.Current.TrackEvent("Addin.SmartBusy", null);
+                _host.Event -= HostOnEvent;
                 _host.Event += HostOnEvent;
                 Task.Run(() => DoWork(_host.Availability));
             }

@@ -71,9 +71,13 @@ namespace Addin.SmartBusy.Tests
         {
             var host = new AddinHost();
             var addin = LoadOnCall(host);
-            addin.Unload();
+            // Loaded again, as when the user saves the settings once more.
+            addin.Load(OnCallCfg);
             Set(host, Availability.Available);
-            Assert.False(WaitFor(() => host.CallForwarding == null, 300));
+            Assert.True(WaitFor(() => host.CallForwarding == null));
+            addin.Unload();
+            Set(host, Availability.OnCall);
+            Assert.False(WaitFor(() => host.CallForwarding != null, 300));
         }
 
         [Fact]
