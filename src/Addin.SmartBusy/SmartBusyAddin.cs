@@ -76,8 +76,7 @@ namespace Addin.SmartBusy
 
         private void HostOnEvent(object sender, AddinHostEventEventArgs e)
         {
-            var addinHostEvent = e.Event;
-            switch (addinHostEvent)
+            switch (e.Event)
             {
                 case AvailabilityChangedEventModel availEvent:
                     Task.Run(() => DoWork(availEvent.Payload));
