@@ -16,8 +16,8 @@ namespace Addin.SmartBusy
         private TableLayoutPanel tableLayoutPanel3;
         private TableLayoutPanel tableLayoutPanel2;
         private Label headingLabel;
-        private GrowLabel ongrowLabel1;
-        private GrowLabel growLabel2;
+        private GrowLabel atAllTimesGrowLabel;
+        private GrowLabel onConfGrowLabel;
         private NewCheckBox onConfCheckBox;
         private NewCheckBox atAllTimesCheckBox;
         private GrowLabel dstGrowLabel;
@@ -75,8 +75,8 @@ namespace Addin.SmartBusy
         {
             this.tableLayoutPanel3 = new TableLayoutPanel();
             this.dstGrowLabel = new GrowLabel();
-            this.ongrowLabel1 = new GrowLabel();
-            this.growLabel2 = new GrowLabel();
+            this.atAllTimesGrowLabel = new GrowLabel();
+            this.onConfGrowLabel = new GrowLabel();
             this.onConfCheckBox = new NewCheckBox();
             this.atAllTimesCheckBox = new NewCheckBox();
             this.dstTextBox = new TextBox();
@@ -95,8 +95,8 @@ namespace Addin.SmartBusy
             this.tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
             this.tableLayoutPanel3.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
             this.tableLayoutPanel3.Controls.Add(this.dstGrowLabel, 0, 2);
-            this.tableLayoutPanel3.Controls.Add(this.ongrowLabel1, 0, 1);
-            this.tableLayoutPanel3.Controls.Add(this.growLabel2, 0, 0);
+            this.tableLayoutPanel3.Controls.Add(this.atAllTimesGrowLabel, 0, 1);
+            this.tableLayoutPanel3.Controls.Add(this.onConfGrowLabel, 0, 0);
             this.tableLayoutPanel3.Controls.Add(this.onConfCheckBox, 1, 0);
             this.tableLayoutPanel3.Controls.Add(this.atAllTimesCheckBox, 1, 1);
             this.tableLayoutPanel3.Controls.Add(this.dstTextBox, 1, 2);
@@ -121,25 +121,25 @@ namespace Addin.SmartBusy
             this.dstGrowLabel.TabIndex = 17;
             this.dstGrowLabel.Text = "Destination";
             // 
-            // ongrowLabel1
+            // atAllTimesGrowLabel
             // 
-            this.ongrowLabel1.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            this.ongrowLabel1.Location = new Point(10, 38);
-            this.ongrowLabel1.Margin = new Padding(10, 4, 10, 4);
-            this.ongrowLabel1.Name = "ongrowLabel1";
-            this.ongrowLabel1.Size = new Size(157, 26);
-            this.ongrowLabel1.TabIndex = 13;
-            this.ongrowLabel1.Text = "At other times when busy or do not disturb";
+            this.atAllTimesGrowLabel.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            this.atAllTimesGrowLabel.Location = new Point(10, 38);
+            this.atAllTimesGrowLabel.Margin = new Padding(10, 4, 10, 4);
+            this.atAllTimesGrowLabel.Name = "atAllTimesGrowLabel";
+            this.atAllTimesGrowLabel.Size = new Size(157, 26);
+            this.atAllTimesGrowLabel.TabIndex = 13;
+            this.atAllTimesGrowLabel.Text = "At other times when busy or do not disturb";
             // 
-            // growLabel2
+            // onConfGrowLabel
             // 
-            this.growLabel2.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            this.growLabel2.Location = new Point(10, 4);
-            this.growLabel2.Margin = new Padding(10, 4, 10, 4);
-            this.growLabel2.Name = "growLabel2";
-            this.growLabel2.Size = new Size(157, 26);
-            this.growLabel2.TabIndex = 14;
-            this.growLabel2.Text = "When user on a call or conference";
+            this.onConfGrowLabel.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            this.onConfGrowLabel.Location = new Point(10, 4);
+            this.onConfGrowLabel.Margin = new Padding(10, 4, 10, 4);
+            this.onConfGrowLabel.Name = "onConfGrowLabel";
+            this.onConfGrowLabel.Size = new Size(157, 26);
+            this.onConfGrowLabel.TabIndex = 14;
+            this.onConfGrowLabel.Text = "When user on a call or conference";
             // 
             // onConfCheckBox
             // 
