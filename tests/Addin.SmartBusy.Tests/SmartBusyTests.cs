@@ -17,6 +17,7 @@ namespace Addin.SmartBusy.Tests
     public class SmartBusyTests
     {
         private const string OnCallCfg = "{\"OnCallOrConference\":true,\"WhenBusyOrDnd\":false,\"Destination\":\"2001\"}";
+        private const string BusyCfg = "{\"OnCallOrConference\":false,\"WhenBusyOrDnd\":true,\"Destination\":\"2001\"}";
         private const string OffCfg = "{\"OnCallOrConference\":false,\"WhenBusyOrDnd\":false,\"Destination\":\"2001\"}";
 
         // The addin works on the thread pool: waits at most the given time for the host's state.
@@ -71,12 +72,11 @@ namespace Addin.SmartBusy.Tests
         {
             var host = new AddinHost();
             var addin = LoadOnCall(host);
-            // Loaded again, as when the user saves the settings once more.
-            addin.Load(OnCallCfg);
-            Set(host, Availability.Available);
+            // Loaded again, as when the user saves new settings: on a call is no longer busy.
+            addin.Load(BusyCfg);
             Assert.True(WaitFor(() => host.CallForwarding == null));
             addin.Unload();
-            Set(host, Availability.OnCall);
+            Set(host, Availability.Busy);
             Assert.False(WaitFor(() => host.CallForwarding != null, 300));
         }
 
